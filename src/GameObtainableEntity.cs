@@ -34,6 +34,22 @@ public class GameObtainableOrigin : GameEntity
 		transform.position += Vector3.right * speedX * Time.deltaTime;
 	}
 
+	private void Update()
+	{
+		if(isDropOngoing)
+		{
+			initDropTimer += Time.deltaTime;
+			if(initDropTimer > initDropDelay + initDropTimeSpan)
+			{
+				StopDropMoving();
+			}
+			else if(initDropTimer > initDropDelay)
+			{
+				Move();
+			}
+		}
+	}
+
 	public override void OnCollideWithOther(GameObject collidedObject)
 	{
 		if(collidedObject.tag == "GAME_PLAYER")

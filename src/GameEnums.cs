@@ -1,0 +1,13 @@
+public enum PlayerCharacteristic
+{
+	MAGNETIC
+}
+
+public enum MissionType
+{
+	COUNT_DASHHIT
+}
+
+public enum ObtainableType
+{
+}
