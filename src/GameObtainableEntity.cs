@@ -127,16 +127,16 @@ public class GameObtainableEntity : GameObtainableOrigin
 		float disp = Mathf.Abs(GamePlayerEntity.instance.GetDistanceFrom(position));
 		// Start points sit at the item's distance from the player. Middle points are offsets from
 		// there, and the first two and last two points are doubled ends.
-		beizerCurvePoint[0] = beizerCurvePoint[1] = new Vector3(disp, transform.position.y, 0f);
+		Vector3[] modifiedPoint = beizerCurvePoint.Clone() as Vector3[];
+		modifiedPoint[0] = modifiedPoint[1] = new Vector3(disp, transform.position.y, 0f);
 		
 		for(int i = 2; i < beizerCurvePoint.Length-2; i++)
 		{
-			beizerCurvePoint[i] = new Vector3(disp + beizerCurvePoint[i].x, transform.position.y + beizerCurvePoint[i].y, 0f);
+			modifiedPoint[i] = new Vector3(disp + beizerCurvePoint[i].x, transform.position.y + beizerCurvePoint[i].y, beizerCurvePoint[i].z);
 		}
 		
-		beizerCurvePoint[beizerCurvePoint.Length - 1] = beizerCurvePoint[beizerCurvePoint.Length - 2] = target;
+		modifiedPoint[modifiedPoint.Length - 1] = modifiedPoint[modifiedPoint.Length - 2] = target;
 		
-		Vector3[] modifiedPoint = beizerCurvePoint.Clone() as Vector3[];
 		for(int i = 0; i < modifiedPoint.Length; i++)
 		{
 			float rand = Random.Range(-modifiedPoint[i].z, modifiedPoint[i].z);
