@@ -146,7 +146,7 @@ public class GameMonsterEntity : GameEntity
 			{
 			}else if(magnetlevel > 0)
 			{
-				var magneticLevelDist = magnetlevel * _SETTING.@_.magneticForceDistance;
+				var magneticLevelDist = magnetlevel * _SETTING.instance.magneticForceDistance;
 				if(GamePlayerEntity.instance.IsBigger(this))
 				{
 
@@ -163,7 +163,7 @@ public class GameMonsterEntity : GameEntity
 							// Speed falls from magneticSpeed right next to the player to a third
 							// of it at the edge of range, e.g. 30 at distance 0 and 10 at the full
 							// range.
-							var mspeed = Mathf.Lerp(_SETTING.@_.magneticSpeed, _SETTING.@_.magneticSpeed/3, distnace/magneticLevelDist);
+							var mspeed = Mathf.Lerp(_SETTING.instance.magneticSpeed, _SETTING.instance.magneticSpeed/3, distnace/magneticLevelDist);
 							MoveToward(GamePlayerEntity.instance.GetTransform().position, mspeed * Time.deltaTime);
 						}
 					}

@@ -1,16 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Game tuning, reachable as _SETTING.instance or _SETTING._.
+/// Game tuning.
 /// </summary>
 public class _SETTING
 {
 	public static _SETTING instance = new _SETTING();
-
-	public static _SETTING _
-	{
-		get { return instance; }
-	}
 
 	// Ranges from x to y: degrees, and a factor on the dash speed.
 	public Vector2 monsterFlyingAngle = new Vector2(20f, 70f);
