@@ -150,12 +150,12 @@ public class GameMonsterEntity : GameEntity
 				if(GamePlayerEntity.instance.IsBigger(this))
 				{
 
-					var distnace = Vector3.Distance(GamePlayerEntity.instance.GetTransform().position, transform.position);
-					if(distnace < magneticLevelDist)
+					var distance = Vector3.Distance(GamePlayerEntity.instance.GetTransform().position, transform.position);
+					if(distance < magneticLevelDist)
 					{
 						// Within 8 units the pull hands off to eating; IsAlreadyCollided stops a
 						// monster already flying or eaten from being eaten twice.
-						if(distnace < 8f && !IsAlreadyCollided())
+						if(distance < 8f && !IsAlreadyCollided())
 						{
 							GamePlayerEntity.instance.OnEatingColliderEnter(this);
 						}else
@@ -163,7 +163,7 @@ public class GameMonsterEntity : GameEntity
 							// Speed falls from magneticSpeed right next to the player to a third
 							// of it at the edge of range, e.g. 30 at distance 0 and 10 at the full
 							// range.
-							var mspeed = Mathf.Lerp(_SETTING.instance.magneticSpeed, _SETTING.instance.magneticSpeed/3, distnace/magneticLevelDist);
+							var mspeed = Mathf.Lerp(_SETTING.instance.magneticSpeed, _SETTING.instance.magneticSpeed/3, distance/magneticLevelDist);
 							MoveToward(GamePlayerEntity.instance.GetTransform().position, mspeed * Time.deltaTime);
 						}
 					}
