@@ -143,7 +143,6 @@ public class GameObtainableEntity : GameObtainableOrigin
 			modifiedPoint[i].Set(modifiedPoint[i].x + rand, modifiedPoint[i].y + rand, 0f);
 		}
 		
-		float rd = Time.time - recentlyLaunchedTime;
 		recentlyLaunchedTime = Time.time;
 		
 		LeanTween.moveSplineLocal(gameObject, modifiedPoint, obtainMoveTime).setOnComplete(OnObtainEnd).setOnUpdate(UpdatePosition).setEase(easeType);
